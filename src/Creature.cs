@@ -21,8 +21,8 @@ public class Creature : MonoBehaviour {
 	bool explota;
 	private float Waitforit;
 
-	// Use this for initialization
-	void Start () {
+	// Loads the type when the component comes into being, so the spawn's wave scaling stands.
+	void Awake () {
 		CargarCriatura();	
 	}
 

@@ -45,6 +45,7 @@ public class GameScript : MonoBehaviour {
         TextoVidas.text = "Vidas: " + vidas;
         TextoOro.text = "Oro: " + oro;
         TextoVelocidad.text = "velocidad: " + velocidad + "x";
+        SeleccionarSuelo();
         SeleccionarObjeto();
     }
     /// <summary>
