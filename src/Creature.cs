@@ -89,11 +89,11 @@ public class Creature : MonoBehaviour {
 			Waitforit = TiempoLentitud;
 			TiempoLentitud = 0;
 		}
-		// The explode flag stays set once hit, so splash damage repeats every frame until the
-		// enemy dies.
+		// An exploding hit splashes once, like the slow above is taken once per hit.
 		if(explota)
 		{
 			ExplotarAlrededor();
+			explota = false;
 		}
         // Speed is restored once Waitforit seconds have passed since the last hit, e.g. a hit at
         // 10.0 s with a 1 s slow restores at 11.0 s.

@@ -6,7 +6,7 @@ using System.Collections;
 /// </summary>
 public class SpawnControl : MonoBehaviour {
 	public float spawnWait;
-	public bool start;
+	public bool start; // a wave is out and the next one may be started now
 	public GameObject[] hazard;
 	public TextMesh TextoSegundos;
     public int indice; //siguiente wave
@@ -19,16 +19,19 @@ public class SpawnControl : MonoBehaviour {
 
     /// <summary>
     /// Raising indice ends the wait loop in Iniciar, so the next wave starts without clearing the
-    /// field.
+    /// field. Returns whether a next wave starts: not in the countdown, after the last wave, or
+    /// twice before Iniciar moves on.
     /// </summary>
-    public void NextWave()
+    public bool NextWave()
     {
         Debug.Log("NextWaveIenumerator");
-        if (indice < hazard.Length)
+        if (start && indice < hazard.Length - 1)
         {
-
+            start = false;
             indice++;
+            return true;
         }
+        return false;
     }
 
     IEnumerator Iniciar()
@@ -42,6 +45,7 @@ public class SpawnControl : MonoBehaviour {
         {
             indice = w;
 			StartCoroutine(SpawnWave());
+            start = true;
             Debug.Log(indice+" "+w);
             // Polls every 0.2 s; the wave counts as cleared when no "Enemy" objects remain, even
             // mid-spawn.
@@ -49,6 +53,7 @@ public class SpawnControl : MonoBehaviour {
 		        GameObject[] hazards = GameObject.FindGameObjectsWithTag("Enemy");
 		        if(hazards.Length <= 0)
                 {
+                    start = false;
 			        indice++;
 		        }
                 yield return new WaitForSeconds(0.2f);

@@ -20,7 +20,7 @@ public class SpawnNext : MonoBehaviour {
         Debug.Log("OnMouseDown");
         SpawnControl Spawn = GameObject.FindWithTag("Spawn").GetComponent<SpawnControl>();
         GameScript Game = GameObject.FindWithTag("Game").GetComponent<GameScript>();
-        Spawn.NextWave();
-        Game.oro += 50;
+        if (Spawn.NextWave())
+            Game.oro += 50;
     }
 }

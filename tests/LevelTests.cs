@@ -54,14 +54,25 @@ public class LevelTests
     }
 
     [Fact]
-    public void NextWaveStartsTheNextWaveNowAndPaysFifty()
+    public void NextWaveStartsTheNextWaveNowAndPaysFiftyOnlyWhenOneStarts()
     {
+        Program.Do("click NextWave");
+        Assert.Equal(50, game.oro);
         Engine.Run(5.1f);
+        Object.Destroy(Enemies()[0].gameObject);
+        RunUntil(() => Get<SpawnControl>("Spawn").indice == 1);
+        Program.Do("click NextWave");
+        Engine.Run(0.25f);
+        Program.Do("click NextWave");
         Program.Do("click NextWave");
         Assert.Equal(100, game.oro);
         Engine.Run(0.2f);
+        Assert.Contains(Enemies(), e => e.padre.name == "Wave3");
         Assert.Contains(Enemies(), e => e.padre.name == "Wave2");
-        Assert.Contains(Enemies(), e => e.padre.name == "Wave1");
+
+        for (int i = 0; i < 2; i++, Engine.Run(0.25f)) Program.Do("click NextWave");
+        Assert.Contains(Enemies(), e => e.padre.name == "Wave4");
+        Assert.Equal(150, game.oro);
     }
 
     [Fact]
@@ -122,8 +133,8 @@ public class LevelTests
     public void HudFollowsGoldAndManaGrowsEachSecond()
     {
         Assert.Equal("Oro: 50", Get<TextMesh>("TextoOro").text);
-        Engine.Run(3);
-        Assert.Equal(3, game.mana);
+        Engine.Run(5.1f);
+        Assert.Equal(5, game.mana);
         Program.Do("click NextWave");
         Assert.Equal("Oro: 100", Get<TextMesh>("TextoOro").text);
     }
@@ -177,7 +188,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void ExplodingBulletsDealFourThenTwoAFrameAround()
+    public void ExplodingBulletsDealFourAndSplashTwoAroundOnce()
     {
         game.oro = 100;
         Engine.Frame();
@@ -187,7 +198,7 @@ public class LevelTests
         Creature hit = Enemies().OrderBy(e => e.vidas).First();
         Assert.Equal(150 - 4 - 2, hit.vidas);
         Engine.Frame();
-        Assert.Equal(150 - 4 - 2 - 2, hit.vidas);
+        Assert.Equal(150 - 4 - 2, hit.vidas);
     }
 
     [Fact]
