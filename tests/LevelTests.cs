@@ -133,10 +133,10 @@ public class LevelTests
     public void HudFollowsGoldAndManaGrowsEachSecond()
     {
         Assert.Equal("Oro: 50", Get<TextMesh>("TextoOro").text);
-        Engine.Run(5.1f);
-        Assert.Equal(5, game.mana);
-        Program.Do("click NextWave");
-        Assert.Equal("Oro: 100", Get<TextMesh>("TextoOro").text);
+        Engine.Run(3);
+        Assert.Equal(3, game.mana);
+        Place("Shop1", "Tile1");
+        Assert.Equal("Oro: 40", Get<TextMesh>("TextoOro").text);
     }
 
     [Fact]
