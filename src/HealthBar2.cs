@@ -49,7 +49,7 @@ public class HealthBar2 : MonoBehaviour {
 			maxHealth = 1;
 		
 		// Length is the health share of the full width, e.g. 5 of 10 health at width 5 gives 2.5.
-		healthBarLength = ((float)curHealth/(float)maxHealth)
+		healthBarLength = ((float)curHealth/maxHealth)
 			* fullHealthLength;
 	}
 }

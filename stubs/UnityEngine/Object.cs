@@ -72,7 +72,6 @@ namespace UnityEngine
 
         public Renderer renderer => GetComponent<Renderer>();
         public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
         /// <summary>Finds the type by its name in the loaded assemblies.</summary>
