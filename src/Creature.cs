@@ -15,7 +15,7 @@ public class Creature : MonoBehaviour {
     private int oro;
 	[HideInInspector]public GameObject padre;
     private float current_time;
-    private float lastSpawnTime;
+    private float lastHitTime;
 	private float TiempoLentitud;
 	bool isFrozen;
 	bool explota;
@@ -100,19 +100,19 @@ public class Creature : MonoBehaviour {
         if (velocidad != velocidadSupuesta)
         {
 		    current_time = Time.time;
-            if (current_time - lastSpawnTime > Waitforit)
+            if (current_time - lastHitTime > Waitforit)
 			{
 				Waitforit = 0;
 				isFrozen = false;
                 velocidad = velocidadSupuesta;
-                lastSpawnTime = current_time;
+                lastHitTime = current_time;
 			}
         }
 	}
 
 	void ExplotarAlrededor(){
-		GameObject[] Wave = GetClosestObjects("Enemy", 2);
-		foreach(GameObject Enemy in Wave){
+		GameObject[] Nearby = GetClosestObjects("Enemy", 2);
+		foreach(GameObject Enemy in Nearby){
 			if(Enemy != null){
 				Creature aux = Enemy.GetComponent<Creature>();
 				aux.vidas -= 2;
@@ -165,7 +165,7 @@ public class Creature : MonoBehaviour {
 			vidas = vidas - BulletScript.fuerza;
 			TiempoLentitud = BulletScript.TiempoLentitud;
 			explota = BulletScript.Explota;
-			lastSpawnTime = Time.time;
+			lastHitTime = Time.time;
 		    Destroy(other.gameObject, 0);
 			HealthBar2 ScriptBar = gameObject.GetComponent<HealthBar2>();
 			if(ScriptBar != null){

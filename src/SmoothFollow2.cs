@@ -16,9 +16,9 @@ public class SmoothFollow2 : MonoBehaviour {
 	public bool lockRotation = true;
 	// Use this for initialization
 	void Start () {
-		Bullet BoolScript = gameObject.GetComponent<Bullet>();
+		Bullet BulletScript = gameObject.GetComponent<Bullet>();
 		// Slowing bullets fly at a quarter of the usual speed.
-		if(BoolScript.TiempoLentitud != 0){
+		if(BulletScript.TiempoLentitud != 0){
 			speedMultiplier = 0.25f;
 		}
 	}

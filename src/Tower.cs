@@ -112,8 +112,8 @@ public class Tower : MonoBehaviour {
 	void shoot()
 	{
 		GameObject bullet = Instantiate(bulletPrefab, transform.position, transform.rotation) as GameObject;
-		SmoothFollow2 TargetTransform = bullet.GetComponent<SmoothFollow2>();
-		TargetTransform.target = target.transform;
+		SmoothFollow2 FollowScript = bullet.GetComponent<SmoothFollow2>();
+		FollowScript.target = target.transform;
         Bullet BulletScript = bullet.GetComponent<Bullet>();
         // Type 2 slows for one second with a different sprite; type 3 deals 4 and explodes.
         switch (tipo)
